@@ -41,9 +41,9 @@ public class LlegarAlPoste : MonoBehaviour
         {
             // While waiting, the character is held on the stop point each frame.
             personaje.position = objetivoInicial.position;
+            MirarHacia(rotacionNecesaria);
             Debug.DrawRay(personaje.position, personaje.TransformDirection(Vector3.forward) * 50);
-            // Waiting ends once the character faces something on the layer; MirarHacia is never
-            // called here, so the turn must come from elsewhere.
+            // Waiting ends once the character faces something on the layer.
             if (Physics.Raycast(personaje.position, personaje.TransformDirection(Vector3.forward), float.PositiveInfinity, layer))
             {
                 mirando = false;
