@@ -9,9 +9,8 @@ public class SmoothFollowTarget : MonoBehaviour
 
 	void Update()
 	{
-		// Only y is scaled by height, not offset, so with y = 2 and height 1.5 the camera sits at
-		// 3.
-		Vector3 temp = new Vector3(target.position.x, target.position.y *height, target.position.z);
+		// The camera stands height above the target.
+		Vector3 temp = new Vector3(target.position.x, target.position.y + height, target.position.z);
 		transform.position = temp;
 	}
 }
