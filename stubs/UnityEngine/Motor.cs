@@ -27,7 +27,6 @@ namespace UnityEngine
             tareas.Clear();
             contactos.Clear();
             Time.time = 0;
-            Input.pulsado = false;
         }
 
         public static void Fotograma(float segundos)

@@ -286,8 +286,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
-
         public static Camera main
         {
             get
@@ -297,10 +295,10 @@ namespace UnityEngine
             }
         }
 
-        // Perspectiva: el punto de la pantalla se mide desde abajo a la izquierda.
+        // Perspectiva de 60 grados; el punto se mide desde abajo a la izquierda.
         public Ray ScreenPointToRay(Vector3 p)
         {
-            float alto = (float)Math.Tan(fieldOfView * Math.PI / 360);
+            float alto = (float)Math.Tan(Math.PI / 6);
             Vector3 local = new Vector3((2 * p.x / Screen.width - 1) * alto * Screen.width / Screen.height, (2 * p.y / Screen.height - 1) * alto, 1);
             return new Ray(transform.position, transform.TransformDirection(local));
         }
@@ -367,11 +365,7 @@ namespace UnityEngine
         public Material[] sharedMaterials = new Material[0];
         public Material sharedMaterial { get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; } }
 
-        public Material material
-        {
-            get { return sharedMaterial; }
-            set { sharedMaterials[0] = value; }
-        }
+        public Material material { set { sharedMaterials[0] = value; } }
     }
 
     public class ParticleSystem : Component
@@ -403,7 +397,6 @@ namespace UnityEngine
     {
         static System.Random azar = new System.Random();
 
-        // Con enteros el máximo queda fuera.
         public static int Range(int min, int max)
         {
             return azar.Next(min, max);
