@@ -10,7 +10,6 @@ public class SmoothFollowTarget : MonoBehaviour
 	void Update()
 	{
 		// The camera stands height above the target.
-		Vector3 temp = new Vector3(target.position.x, target.position.y + height, target.position.z);
-		transform.position = temp;
+		transform.position = new Vector3(target.position.x, target.position.y + height, target.position.z);
 	}
 }
