@@ -64,7 +64,7 @@ public class LlegarAlPoste : MonoBehaviour
     {
         // dentro blocks a second stop while still inside the trigger after a choice, and is
         // cleared only on exit in guided mode.
-        if (other.tag == ("Player") && tipoMovimiento.conocerEstado() == false && dentro == false)
+        if (other.tag == "Player" && tipoMovimiento.conocerEstado() == false && dentro == false)
         {
             posicionado = true;
             irAPosicion();
@@ -73,7 +73,7 @@ public class LlegarAlPoste : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (other.tag == ("Player") && tipoMovimiento.conocerEstado() == false)
+        if (other.tag == "Player" && tipoMovimiento.conocerEstado() == false)
         {
             dentro = false;
         }
