@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Una prueba por trabajo sobre la escena del ejemplo; una sola clase, porque la escena es estática.
+// Pruebas sobre la escena del ejemplo; una sola clase, porque la escena es estática.
 public class PruebasVisita
 {
     Visita v = Visita.Construir();
